@@ -39,8 +39,7 @@ public class Cover : MonoBehaviour
 	
 	public void OnSetting()
 	{
-		// The settings button works as a toggle; OnCloseSetting hides without clearing
-		// isSettingOpen, so the next press may try to show it again.
+		// The settings button works as a toggle.
 		if(!isSettingOpen)
 		{
 			isSettingOpen = true;
@@ -55,6 +54,7 @@ public class Cover : MonoBehaviour
 	
 	public void OnCloseSetting()
 	{
+		isSettingOpen = false;
 		UITween.HideTween("Setting");
 	}
 	

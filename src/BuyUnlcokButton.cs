@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class BuyUnlcokButton : MonoBehaviour
+{
+	public void HideButton()
+	{
+		gameObject.SetActive(false);
+	}
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class ChangeImage : MonoBehaviour
+{
+	public string group;
+	public string state;
+
+	// In the group, the one of the given state is shown and the others are hidden.
+	public static void ChangeImageState(string group, string state)
+	{
+		foreach(ChangeImage image in FindObjectsOfType<ChangeImage>(true))
+		{
+			if(image.group == group) image.gameObject.SetActive(image.state == state);
+		}
+	}
+}

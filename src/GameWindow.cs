@@ -1,0 +1,5 @@
+public enum GameWindow
+{
+	Shop,
+	LevelSelect
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class SpeedInfo : MonoBehaviour
+{
+	public void SetSpeed(float speed)
+	{
+		GetComponent<Text>().text = string.Empty + (int)speed;
+	}
+}

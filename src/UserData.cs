@@ -1,0 +1,6 @@
+public class UserData
+{
+	public int money;
+	// The key of the chosen car; none at first.
+	public string nowcar;
+}

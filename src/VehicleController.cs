@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class VehicleController : MonoBehaviour
+{
+	public bool isCanUse;
+	public float maxSpeed = 10;
+	public float Speed;
+
+	// Drives forward and back by the Vertical axis while it may be used.
+	void Update()
+	{
+		Speed = isCanUse ? Input.GetAxis("Vertical") * maxSpeed : 0;
+		transform.Translate(0, 0, Speed * Time.deltaTime);
+	}
+}
