@@ -35,7 +35,6 @@ for(string line; !quit && (line = Console.ReadLine()) != null;)
 	Print();
 }
 
-// OBJECT Method args: a public method of a component on that object.
 static void CallMethod(string[] w)
 {
 	GameObject go = Scenes.Find(w[0]) ?? throw new Exception("no object " + w[0]);
@@ -70,7 +69,7 @@ static void Print()
 		foreach(Text t in o.GetComponents<Text>()) if(o.transform.localScale.x != 0) Console.WriteLine($"{o.name}: {t.text}");
 		foreach(Toggle t in o.GetComponents<Toggle>()) Console.WriteLine($"{o.name}: {(t.isOn ? "on" : "off")}");
 		foreach(UITween u in o.GetComponents<UITween>()) if(o.transform.localScale.x > 0) Console.WriteLine($"[{o.name}]");
-		foreach(Animator a in o.GetComponents<Animator>()) Console.WriteLine($"{o.name}: {a.state} at {o.transform.position}");
+		foreach(Animator a in o.GetComponents<Animator>()) Console.WriteLine($"{o.name}: {a.state}");
 		foreach(Renderer r in o.GetComponents<Renderer>()) Console.WriteLine($"{o.name}: {r.material.color}");
 		if(o.name.EndsWith("(Clone)")) Console.WriteLine($"model {o.name}");
 	}

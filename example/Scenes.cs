@@ -15,7 +15,7 @@ public static class Scenes
 		Frame();
 	}
 
-	// A frame, and more while it loads a scene, so that the new scene has started.
+	// A frame, and more while it loads a scene, so that the new scene starts.
 	public static void Frame()
 	{
 		while(Engine.Step(0.1f)) { }
@@ -37,7 +37,7 @@ public static class Scenes
 
 	static T Add<T>(string name, GameObject parent = null) where T : Component, new() => Go(name, parent).AddComponent<T>();
 
-	static Text Label(string name, string text = "", GameObject parent = null)
+	static Text Label(string name, GameObject parent = null, string text = "")
 	{
 		Text label = Add<Text>(name, parent);
 		label.text = text;
@@ -71,12 +71,12 @@ public static class Scenes
 	{
 		GameObject setting = Panel("Setting");
 		Wire(Panel("Cover").AddComponent<Cover>(), new { music = Add<Toggle>("music", setting), sound = Add<Toggle>("sound", setting) });
-		Label("ExitGame", "Exit? Yes / No / ShowMoreGame").gameObject.AddComponent<ExitGame>();
+		Label("ExitGame", null, "Exit? Yes / No / ShowMoreGame").gameObject.AddComponent<ExitGame>();
 	}
 
 	static void HelpScene() => Panel("Help").AddComponent<HelpCtrl>();
 
-	static void LoadingScene() => Label("Loading", "Loading...").gameObject.AddComponent<Loading>();
+	static void LoadingScene() => Label("Loading", null, "Loading...").gameObject.AddComponent<Loading>();
 
 	static void GarageScene()
 	{
@@ -95,7 +95,7 @@ public static class Scenes
 			speedInfo = Label("speed").gameObject.AddComponent<ImageSlot>(),
 			maxHandingValue = 20f,
 			handingInfo = Label("handling").gameObject.AddComponent<ImageSlot>(),
-			upgradeNeedMoney = Label("upgradePrice", "", upgrade),
+			upgradeNeedMoney = Label("upgradePrice", upgrade),
 			itemChooseColor = Color.green,
 			itemUnchooseColor = new Color(1, 1, 1),
 			upgradeReward = Add<RewardWatchAdButton>("upgradeReward", upgrade),
@@ -121,26 +121,26 @@ public static class Scenes
 		GameObject car = Go("car");
 		car.transform.position = new Vector3(10, 0, 0);
 		Wire(Box("trigger", new Vector3(0, 0, 3), new Vector3(2, 2, 2)), new { isTrigger = true }).gameObject.AddComponent<GoUpTriger>().car = car;
-		GameObject win = Panel("win", null, false), fail = Panel("Fail", null, false), controls = Label("controls", "Controls").gameObject;
+		GameObject win = Panel("win", null, false), fail = Panel("Fail", null, false), controls = Label("controls", null, "Controls").gameObject;
 		Wire(Go("HUD").AddComponent<CarParkUICtrl>(), new
 		{
 			gameRule = Wire(Go("rule").AddComponent<CarParkGameRule>(), new { userCar = car.AddComponent<VehicleController>(), time = 125f }),
 			speedInfo = Label("speed").gameObject.AddComponent<SpeedInfo>(),
 			gameTimeText = Label("time"),
 			goodText = Label("good"),
-			infoText = Label("info", "", Panel("ShowInfo")),
+			infoText = Label("info", Panel("ShowInfo")),
 			starTimeText = Label("starTime"),
 			pause = Panel("Pause", null, false),
 			win,
 			fail,
-			starBonue = Label("starBonus", "", win),
-			timeBonus = Label("timeBonus", "", win),
-			totalBonus = Label("totalBonus", "", win),
-			starInfo = Label("starInfo", "", win),
-			timeInfo = Label("timeInfo", "", win),
-			failHint = Label("failHint", "", fail),
+			starBonue = Label("starBonus", win),
+			timeBonus = Label("timeBonus", win),
+			totalBonus = Label("totalBonus", win),
+			starInfo = Label("starInfo", win),
+			timeInfo = Label("timeInfo", win),
+			failHint = Label("failHint", fail),
 			blackmask = Label("blackmask").gameObject,
-			skipButton = Label("skip", "Skip").gameObject.AddComponent<Button>(),
+			skipButton = Label("skip", null, "Skip").gameObject.AddComponent<Button>(),
 			controlButtonsRoot = controls.AddComponent<RectTransform>(),
 		});
 		Box("ground", new Vector3(0, -0.5f, 0), new Vector3(100, 1, 100));

@@ -3,7 +3,6 @@ using UnityEngine;
 public class CarParkGameRule : MonoBehaviour
 {
 	public VehicleController userCar;
-	// The level's remaining seconds.
 	public float time;
 
 	void Update()

@@ -5,7 +5,6 @@ public class ChangeImage : MonoBehaviour
 	public string group;
 	public string state;
 
-	// In the group, the one of the given state is shown and the others are hidden.
 	public static void ChangeImageState(string group, string state)
 	{
 		foreach(ChangeImage image in FindObjectsOfType<ChangeImage>(true))

@@ -2,7 +2,6 @@ using UnityEngine;
 
 public class ItemBuyButton : MonoBehaviour
 {
-	// The item's index in its list.
 	public int data;
 	public ItemListCtrl list;
 	public BuyUnlcokButton buyUnlcokButton;

@@ -39,7 +39,6 @@ public class ItemListCtrl : MonoBehaviour
 		Choose(nowCar);
 	}
 
-	// Each car's unlock button shows while the car is locked.
 	public void FreashCarData()
 	{
 		for(int i = 0; i < itemlist.Count; i++)

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-// The loading scene's component: it loads the scene asked for.
 public class Loading : MonoBehaviour
 {
 	private static string nextScene;

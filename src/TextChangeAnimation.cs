@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-// Counts its Text's number to a new one over half a second.
 public class TextChangeAnimation : MonoBehaviour
 {
 	private float from;

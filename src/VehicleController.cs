@@ -6,7 +6,6 @@ public class VehicleController : MonoBehaviour
 	public float maxSpeed = 10;
 	public float Speed;
 
-	// Drives forward and back by the Vertical axis while it may be used.
 	void Update()
 	{
 		Speed = isCanUse ? Input.GetAxis("Vertical") * maxSpeed : 0;

@@ -1,6 +1,5 @@
-// Stand-in for the Unity engine (UnityEngine, UnityEngine.UI, UnityEngine.SceneManagement): only the
-// members this project calls. Engine is the stand-in's own addition: the host (example/, tests/)
-// runs frames and builds scenes through it.
+// Stand-in for the Unity engine, only what this project calls. Engine, its own addition, is the frame
+// loop that the host (example/, tests/) runs.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -177,7 +176,6 @@ namespace UnityEngine
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 		public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
 		public static Vector3 operator *(Vector3 a, float f) => new Vector3(a.x * f, a.y * f, a.z * f);
-		public override string ToString() => $"({x:0.0}, {y:0.0}, {z:0.0})";
 	}
 
 	public struct Vector2
@@ -230,7 +228,7 @@ namespace UnityEngine
 		public override string ToString() => $"RGBA({r:0.00}, {g:0.00}, {b:0.00}, {a:0.00})";
 	}
 
-	public class Material { public Color color; }
+	public class Material { public Color color = new Color(1, 1, 1); }
 	public class Renderer : Component { public Material material = new Material(); }
 	public class Sprite : Object { }
 
@@ -243,7 +241,6 @@ namespace UnityEngine
 		public void CrossFade(string name, float duration) { state = name; normalizedTime = 0; }
 	}
 
-	// A box of its size around its transform's position.
 	public class Collider : Component
 	{
 		public Vector3 size = Vector3.one;
@@ -314,7 +311,6 @@ namespace UnityEngine
 		public static Object Load(string path) => new Object { name = path };
 	}
 
-	// Kept in memory.
 	public static class PlayerPrefs
 	{
 		static Dictionary<string, object> prefs = new Dictionary<string, object>();
