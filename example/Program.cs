@@ -38,6 +38,7 @@ for(string line; !quit && (line = Console.ReadLine()) != null;)
 static void CallMethod(string[] w)
 {
 	GameObject go = Scenes.Find(w[0]) ?? throw new Exception("no object " + w[0]);
+	if(w[1] == "BuySucceeded") throw new Exception("purchases come from billing alone");
 	foreach(Component c in go.GetComponents<Component>())
 	{
 		MethodInfo m = c.GetType().GetMethods().FirstOrDefault(x => x.Name == w[1] && (x.GetParameters().Length == w.Length - 2

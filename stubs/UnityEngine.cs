@@ -62,6 +62,7 @@ namespace UnityEngine
 
 		internal static void Wake(Component c)
 		{
+			Call(c, "Awake");
 			if(c.gameObject.activeInHierarchy) Call(c, "OnEnable");
 		}
 
