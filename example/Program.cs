@@ -67,7 +67,7 @@ static void Print()
 {
 	foreach(GameObject o in Engine.objects.Where(o => o.activeInHierarchy))
 	{
-		foreach(Text t in o.GetComponents<Text>()) if(o.transform.localScale.x != 0) Console.WriteLine($"{o.name}: {t.text}");
+		foreach(Text t in o.GetComponents<Text>()) if(o.transform.localScale.x > 0) Console.WriteLine($"{o.name}: {t.text}");
 		foreach(Toggle t in o.GetComponents<Toggle>()) Console.WriteLine($"{o.name}: {(t.isOn ? "on" : "off")}");
 		foreach(UITween u in o.GetComponents<UITween>()) if(o.transform.localScale.x > 0) Console.WriteLine($"[{o.name}]");
 		foreach(Animator a in o.GetComponents<Animator>()) Console.WriteLine($"{o.name}: {a.state}");

@@ -10,7 +10,7 @@ public static class Scenes
 {
 	public static void Load(string scene)
 	{
-		Engine.build = name => typeof(Scenes).GetMethod(name + "Scene", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+		Engine.build = name => typeof(Scenes).GetMethod(name + "Scene", BindingFlags.NonPublic | BindingFlags.Static)?.Invoke(null, null);
 		SceneManager.LoadScene(scene);
 		Frame();
 	}
