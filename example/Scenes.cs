@@ -120,7 +120,7 @@ public static class Scenes
 	{
 		GameObject car = Go("car");
 		car.transform.position = new Vector3(10, 0, 0);
-		Wire(Box("trigger", new Vector3(0, 0, 3), new Vector3(2, 2, 2)), new { isTrigger = true }).gameObject.AddComponent<GoUpTriger>().car = car;
+		Wire(Box("trigger", new Vector3(0, 1.5f, 3), new Vector3(2, 2, 2)), new { isTrigger = true }).gameObject.AddComponent<GoUpTriger>().car = car;
 		GameObject win = Panel("win", null, false), fail = Panel("Fail", null, false), controls = Label("controls", null, "Controls").gameObject;
 		Wire(Go("HUD").AddComponent<CarParkUICtrl>(), new
 		{

@@ -8,6 +8,7 @@ public class GoUpTriger : MonoBehaviour
 {
 	public GameObject car;
 	public bool havePeople = false;
+	int inside = 0;
 
 	void Start () 
 	{
@@ -20,8 +21,8 @@ public class GoUpTriger : MonoBehaviour
 	void Update () 
 	{
 		// V and C are keyboard shortcuts that fade and then call DoRide or DoUnRide on this object
-		// by name.
-		if(Input.GetKeyDown(KeyCode.V))
+		// by name; V only while someone stands in the trigger.
+		if(havePeople && Input.GetKeyDown(KeyCode.V))
 		{
 			FadeEffect.DoFade(1, this.gameObject, "DoRide");
 			MasterAudio.PlaySound("Ride");
@@ -59,8 +60,8 @@ public class GoUpTriger : MonoBehaviour
 	/// <param name="other">Other.</param>
 	void OnTriggerEnter(Collider other)
 	{
-		// Any collider sets the flag and any exit clears it, so overlapping colliders can clear it
-		// early.
+		// The flag stays set while any collider is still inside.
+		inside++;
 		havePeople = true;
 	}
 	
@@ -70,6 +71,6 @@ public class GoUpTriger : MonoBehaviour
 	/// <param name="other">Other.</param>
 	void OnTriggerExit(Collider other)
 	{
-		havePeople = false;		
+		havePeople = --inside > 0;
 	}
 }

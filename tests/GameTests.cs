@@ -290,6 +290,13 @@ public class GameTests
 		VehicleController car = Get<VehicleController>("car");
 		Input.axes["Vertical"] = 1;
 		Input.keys.Add(KeyCode.V);
+		Wait(1.15f);
+		Assert.False(car.isCanUse);
+		Transform dancer = Find("dancer1").transform;
+		dancer.position = new Vector3(0, 0, 2);
+		Frame();
+		Assert.True(Get<GoUpTriger>("trigger").havePeople);
+		Input.keys.Add(KeyCode.V);
 		Wait(0.85f);
 		Assert.False(car.isCanUse);
 		Wait(0.3f);
@@ -299,10 +306,6 @@ public class GameTests
 		Wait(1.15f);
 		Assert.False(car.isCanUse);
 		Assert.Equal("RideCarUnRideCar", listener.heard);
-		Transform dancer = Find("dancer1").transform;
-		dancer.position = new Vector3(0, 0, 2);
-		Frame();
-		Assert.True(Get<GoUpTriger>("trigger").havePeople);
 		dancer.position = new Vector3(0, 0, -2);
 		Frame();
 		Assert.False(Get<GoUpTriger>("trigger").havePeople);
