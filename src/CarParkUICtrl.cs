@@ -108,12 +108,12 @@ public class CarParkUICtrl : MonoBehaviour
 	/// <param name="timeinfoB">Timeinfo b.</param>
 	public void SetWinInfo(int starB, int timeB, string starsinfoB, string timeinfoB)
 	{
-		starBonue.text = string.Empty + starB;
-		timeBonus.text = string.Empty + timeB;
+		starBonue.text = "" + starB;
+		timeBonus.text = "" + timeB;
 		// Only the time bonus is recorded as the level's coin reward; the star bonus only appears
 		// in the total shown.
 		nowGameGetMoney = timeB;
-		totalBonus.text = string.Empty + (starB + timeB);
+		totalBonus.text = "" + (starB + timeB);
 		starInfo.text = starsinfoB;
 		timeInfo.text = timeinfoB;
 	}

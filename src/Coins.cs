@@ -24,7 +24,7 @@ public class Coins : MonoBehaviour
 	{
 		// Reloads the balance on enable, so it is shown without animation after the panel reopens.
 		nowMoney = Main.Sington().GetUserData().money;
-		text.text = string.Empty + nowMoney;
+		text.text = "" + nowMoney;
 	}
 	
 	private void FreashCoins()

@@ -265,7 +265,7 @@ public class Garage : ZallalinComponent
 		paints.CreatList(cars[nowCar].paint_list);
 		wheels.CreatList(cars[nowCar].wheel_list);
 		
-		upgradeNeedMoney.text = string.Empty + GetNowCar().upDateMoney;
+		upgradeNeedMoney.text = "" + GetNowCar().upDateMoney;
 
 		// Stat bars are scaled to the level 5 value, e.g. speed 10 and speedAdd 2 at level 3 fill
 		// 16 of 20.

@@ -5,6 +5,6 @@ public class SpeedInfo : MonoBehaviour
 {
 	public void SetSpeed(float speed)
 	{
-		GetComponent<Text>().text = string.Empty + (int)speed;
+		GetComponent<Text>().text = "" + (int)speed;
 	}
 }

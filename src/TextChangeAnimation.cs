@@ -18,6 +18,6 @@ public class TextChangeAnimation : MonoBehaviour
 	{
 		if(progress >= 1) return;
 		progress = System.Math.Min(1, progress + Time.deltaTime / 0.5f);
-		GetComponent<Text>().text = string.Empty + (int)(from + (to - from) * progress);
+		GetComponent<Text>().text = "" + (int)(from + (to - from) * progress);
 	}
 }
