@@ -11,7 +11,7 @@ public class Cover : MonoBehaviour
 
 	void Start()
 	{
-		string nowcar = Main.Sington().GetUserData().nowcar;
+		Main.Sington();
 		UITween.ShowTween("Cover");
 		// Toggles start from the saved volumes; any nonzero saved volume leaves the toggle at its
 		// scene default.
