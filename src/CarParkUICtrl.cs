@@ -59,7 +59,7 @@ public class CarParkUICtrl : MonoBehaviour
 		DOVirtual.DelayedCall(showMenuDuration, () => {
 			inShowingmenu = false;
 		});
-		// Cancels a pending ClosePause deactivation, so reopening within one second of closing
+		// Cancels a pending ClosePause deactivation, so reopening within hideMenuDuration of closing
 		// does not hide the menu again.
 		DOTween.Kill("ClosePause");
 	}
@@ -72,7 +72,7 @@ public class CarParkUICtrl : MonoBehaviour
 		UITween.HideTween("Pause");
 		// The id "ClosePause" lets OpenPause kill this delayed deactivation; without the id, a
 		// quick reopen would be switched off mid-show.
-		DOVirtual.DelayedCall(1.0f, () => { pause.SetActive(false); }).SetId("ClosePause");
+		DOVirtual.DelayedCall(hideMenuDuration, () => { pause.SetActive(false); }).SetId("ClosePause");
 	}
 	
 	/// <summary>
